@@ -3,6 +3,7 @@ using System.Linq;
 using System.Xml;
 using System.Management;
 using Microsoft.Win32;
+using WaveSim;
 
 namespace DemoApp_ScreenSaver
 {
@@ -409,7 +410,7 @@ namespace DemoApp_ScreenSaver
             {
                 foreach (XmlNode node in nodeList0)
                 {
-                    node.SelectSingleNode("value").InnerText = MainWindow.GetSNCode();
+                    node.SelectSingleNode("value").InnerText = GetSNCode();
                 }
             }
             #endregion

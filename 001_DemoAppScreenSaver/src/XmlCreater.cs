@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Xml;
 using System.Management;
+using WaveSim;
+using MainWindow = WaveSim.Window1;
 
 namespace DemoApp_ScreenSaver
 {
@@ -170,7 +172,7 @@ namespace DemoApp_ScreenSaver
                     XmlElement mac_Element = xmlDocument.CreateElement("mac");
                     {
                         XmlElement valueElement = xmlDocument.CreateElement("value");
-                        valueElement.InnerText = MainWindow.GetMacAddress();
+                        valueElement.InnerText = XMLControler.GetMacAddress();
                         mac_Element.AppendChild(valueElement);
                     }
                     logElement.AppendChild(mac_Element);
