@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using Microsoft.Win32;
+using Tests;
 using Xunit;
 
 namespace DemoApp_ScreenSaver.Tests
@@ -49,6 +52,30 @@ namespace DemoApp_ScreenSaver.Tests
             Assert.Equal("Auto wake-up", lang.m_lan_str.STRING_AutoWakeUp);
             Assert.Equal("Password doesn't match", lang.m_lan_str.STRING_PasswordNotMatched);
             Assert.Equal(16, lang.m_lan_str.FONT_SIZE_SetControlPanelDecription);
+        }
+    }
+
+    public class LogXmlTests : IDisposable
+    {
+        const string ProductKey = @"SYSTEM\HardwareConfig\Current";
+        readonly string folder = TestFiles.NewFolder();
+
+        public void Dispose()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(ProductKey, false);
+        }
+
+        [Fact]
+        public void XmlToCsvWritesOneRowPerDatedSlot()
+        {
+            Registry.LocalMachine.CreateSubKey(ProductKey).SetValue("SystemProductName", "T300");
+            string log = TestFiles.WriteLog(folder, "fromfile", "2024/3/1", "null", "2024/2/28");
+            string csv = Path.Combine(folder, "log.csv");
+
+            XMLControler.XMLtoCSV(log, csv);
+
+            string device = XMLControler.GetSNCode() + "," + XMLControler.GetMacAddress() + ",T300,windows,";
+            Assert.Equal(new[] { device + "2024/3/1,10", device + "2024/2/28,30" }, File.ReadAllLines(csv));
         }
     }
 }
