@@ -66,6 +66,100 @@ namespace DemoApp_ScreenSaver.Tests
         }
 
         [Fact]
+        public void UpdateLogXmlShiftsSlotsAndStartsTheNextDay()
+        {
+            string[] dates = new string[90];
+            for (int i = 0; i < 90; i++)
+            {
+                dates[i] = new DateTime(2024, 3, 1).AddDays(-i).ToString("yyyy/M/d");
+            }
+            string log = TestFiles.WriteLog(folder, "m", dates);
+
+            XMLControler.updateLogXML(log);
+
+            Assert.Equal(new DateTime(2024, 3, 2), DateTime.Parse(TestFiles.Read(log, "//day_1/date")));
+            Assert.Equal("0", TestFiles.Read(log, "//day_1/time"));
+            Assert.Equal("false", TestFiles.Read(log, "//day_1/upload"));
+            Assert.Equal("2024/3/1", TestFiles.Read(log, "//day_2/date"));
+            Assert.Equal("10", TestFiles.Read(log, "//day_2/time"));
+            Assert.Equal("false", TestFiles.Read(log, "//day_2/upload"));
+            Assert.Equal("2024/2/29", TestFiles.Read(log, "//day_3/date"));
+            Assert.Equal("true", TestFiles.Read(log, "//day_3/upload"));
+            Assert.Equal(dates[88], TestFiles.Read(log, "//day_90/date"));
+            Assert.Equal("890", TestFiles.Read(log, "//day_90/time"));
+        }
+
+        [Fact]
+        public void UpdateLogXmlForTestStartsToday()
+        {
+            string log = TestFiles.WriteLog(folder, "m", "2024/3/1");
+
+            XMLControler.updateLogXML_ForTest(log);
+
+            Assert.Equal(TestFiles.Today(), TestFiles.Read(log, "//day_1/date"));
+            Assert.Equal("0", TestFiles.Read(log, "//day_1/time"));
+            Assert.Equal("2024/3/1", TestFiles.Read(log, "//day_2/date"));
+            Assert.Equal("null", TestFiles.Read(log, "//day_3/date"));
+        }
+
+        [Fact]
+        public void UpdateLogXmlDaysMovesEveryDatedSlot()
+        {
+            string log = TestFiles.WriteLog(folder, "m", "2024/3/1", "2024/2/28");
+
+            XMLControler.updateLogXMLDays(log, -2);
+
+            Assert.Equal(new DateTime(2024, 2, 28), DateTime.Parse(TestFiles.Read(log, "//day_1/date")));
+            Assert.Equal(new DateTime(2024, 2, 26), DateTime.Parse(TestFiles.Read(log, "//day_2/date")));
+            Assert.Equal("null", TestFiles.Read(log, "//day_3/date"));
+        }
+
+        [Fact]
+        public void WriteXmlChangesTheFirstMatchAndReadXmlReadsIt()
+        {
+            string log = TestFiles.WriteLog(folder, "m", "2024/3/1", "2024/2/29");
+
+            Assert.True(XMLControler.writeXML(log, "//day_1 | //day_2", "time", "77"));
+            Assert.Equal("77", XMLControler.readXML(log, "//day_1", "time"));
+            Assert.Equal("20", XMLControler.readXML(log, "//day_2", "time"));
+            Assert.False(XMLControler.writeXML(log, "//day_91", "time", "1"));
+            Assert.False(XMLControler.writeXML(log, "//day_1", "missing", "1"));
+            Assert.Equal("", XMLControler.readXML(Path.Combine(folder, "none.xml"), "//day_1", "time"));
+            Assert.Equal("", XMLControler.readXML(log, "//day_1", "missing"));
+
+            string country = Path.Combine(folder, "country.xml");
+            File.WriteAllText(country, "<Response><CountryName><en-us>Taiwan</en-us></CountryName></Response>");
+            Assert.Equal("Taiwan", XMLControler.readXML(country, "//CountryName", "zh-tw"));
+        }
+
+        [Fact]
+        public void ProductStateReadsTheRegistry()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(ProductKey, false);
+            Assert.Equal("null", XMLControler.get_Product_state());
+
+            RegistryKey key = Registry.LocalMachine.CreateSubKey(ProductKey);
+            Assert.Equal("54088", XMLControler.get_Product_state());
+
+            key.SetValue("SystemProductName", "T100");
+            key.Close();
+            Assert.Equal("T100", XMLControler.get_Product_state());
+        }
+
+        [Fact]
+        public void UpdateLogSnModelRefreshesModelAndSerial()
+        {
+            Registry.LocalMachine.CreateSubKey(ProductKey).SetValue("SystemProductName", "T200");
+            string log = TestFiles.WriteLog(folder, "old", "2024/3/1");
+
+            XMLControler.updateLogSN_Model(log);
+
+            Assert.Equal("T200", TestFiles.Read(log, "//model/value"));
+            Assert.Equal(XMLControler.GetSNCode(), TestFiles.Read(log, "//sn/value"));
+            Assert.NotEqual("", XMLControler.GetSNCode());
+        }
+
+        [Fact]
         public void XmlToCsvWritesOneRowPerDatedSlot()
         {
             Registry.LocalMachine.CreateSubKey(ProductKey).SetValue("SystemProductName", "T300");
