@@ -53,6 +53,27 @@ namespace Tests
             return doc.SelectSingleNode(xpath).InnerText;
         }
 
+        /// <summary>
+        /// writeXML changes the first match and saves it, false when nothing matches; readXML
+        /// falls back to en-us, and gives "" for a missing file or element.
+        /// </summary>
+        public static void CheckWriteAndReadXml(string folder, Func<string, string, string, string, bool> writeXML, Func<string, string, string, string> readXML)
+        {
+            string log = WriteLog(folder, "m", "2024/3/1", "2024/2/29");
+
+            Assert.True(writeXML(log, "//day_1 | //day_2", "time", "77"));
+            Assert.Equal("77", readXML(log, "//day_1", "time"));
+            Assert.Equal("20", readXML(log, "//day_2", "time"));
+            Assert.False(writeXML(log, "//day_91", "time", "1"));
+            Assert.False(writeXML(log, "//day_1", "missing", "1"));
+            Assert.Equal("", readXML(Path.Combine(folder, "none.xml"), "//day_1", "time"));
+            Assert.Equal("", readXML(log, "//day_1", "missing"));
+
+            string country = Path.Combine(folder, "country.xml");
+            File.WriteAllText(country, "<Response><CountryName><en-us>Taiwan</en-us></CountryName></Response>");
+            Assert.Equal("Taiwan", readXML(country, "//CountryName", "zh-tw"));
+        }
+
         public static string Today()
         {
             return DateTime.Now.Year + "/" + DateTime.Now.Month + "/" + DateTime.Now.Day;

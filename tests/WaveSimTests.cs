@@ -59,17 +59,7 @@ namespace WaveSim.Tests
         [Fact]
         public void WriteXmlChangesTheFirstMatchAndReadXmlReadsIt()
         {
-            string log = TestFiles.WriteLog(folder, "m", "2024/3/1", "2024/2/29");
-
-            Assert.True(XMLControler.writeXML(log, "//day_1 | //day_2", "time", "77"));
-            Assert.Equal("77", XMLControler.readXML(log, "//day_1", "time"));
-            Assert.Equal("20", XMLControler.readXML(log, "//day_2", "time"));
-            Assert.False(XMLControler.writeXML(log, "//day_91", "time", "1"));
-            Assert.Equal("", XMLControler.readXML(Path.Combine(folder, "none.xml"), "//day_1", "time"));
-
-            string country = Path.Combine(folder, "country.xml");
-            File.WriteAllText(country, "<Response><CountryName><en-us>Taiwan</en-us></CountryName></Response>");
-            Assert.Equal("Taiwan", XMLControler.readXML(country, "//CountryName", "zh-tw"));
+            TestFiles.CheckWriteAndReadXml(folder, XMLControler.writeXML, XMLControler.readXML);
         }
 
         [Fact]
