@@ -23,7 +23,7 @@ namespace DemoApp_ScreenSaver
         public static void setUIElement( TextBlock ui )
         {
             ui.Height = ui.Height * sh;
-            ui.Width = ui.Width * sh;
+            ui.Width = ui.Width * sw;
             ui.Margin = new Thickness( ui.Margin.Left * sw, ui.Margin.Top * sh, ui.Margin.Right * sw, ui.Margin.Bottom * sh );
             ui.FontSize = ui.FontSize * sw;
         }
