@@ -63,7 +63,7 @@ namespace ScreenSavingService
             {
                 throw new InvalidOperationException("No SaveData element.");
             }
-            string line = string.Join(",", Fields.Select(f => saveData[f, ServiceNamespace] == null ? "" : saveData[f, ServiceNamespace].InnerText));
+            string line = string.Join(",", Fields.Select(f => saveData[f, ServiceNamespace]?.InnerText ?? ""));
             File.AppendAllText(recordFile, line + Environment.NewLine);
             int count = File.ReadAllLines(recordFile).Length;
             return "<SaveDataResponse xmlns=\"" + ServiceNamespace + "\"><SaveDataResult>" + count + "</SaveDataResult></SaveDataResponse>";
