@@ -199,6 +199,16 @@ namespace WaveSim.Tests
             Assert.Equal(second, reader.getFilePath());
             Assert.Null(reader.GetSubTitle(TimeSpan.FromSeconds(1)));
             Assert.Equal("Next\n\n", reader.GetSubTitle(TimeSpan.FromSeconds(62)));
+
+            string lineFeeds = Path.Combine(folder, "lf.srt");
+            File.WriteAllText(lineFeeds, "1\n00:00:01,000 --> 00:00:02,000\nHello\n\n" +
+                "2\n00:00:03,000 --> 00:00:04,000\nLast\n");
+
+            reader = new ReadSrc(lineFeeds);
+
+            Assert.Null(reader.GetSubTitle(TimeSpan.FromSeconds(62)));
+            Assert.Equal("Hello\n\n", reader.GetSubTitle(TimeSpan.FromSeconds(1)));
+            Assert.Equal("Last\n", reader.GetSubTitle(TimeSpan.FromSeconds(3)));
         }
     }
 

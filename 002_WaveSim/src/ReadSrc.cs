@@ -44,7 +44,7 @@ namespace WaveSim
 		//储存时间与字幕的Dictionary
 		private static Dictionary<TimeSpanGap, string> _list = new Dictionary<TimeSpanGap, string>();
 		//规则，不准百分百確定
-		private Regex unit = new Regex(@"(?<sequence>\d+)\r\n(?<start>\d{2}\:\d{2}\:\d{2},\d{3}) --\> (?<end>\d{2}\:\d{2}\:\d{2},\d{3})\r\n(?<text>[\s\S]*?\r\n\r\n)",
+		private Regex unit = new Regex(@"(?<sequence>\d+)\r?\n(?<start>\d{2}\:\d{2}\:\d{2},\d{3}) --\> (?<end>\d{2}\:\d{2}\:\d{2},\d{3})\r?\n(?<text>[\s\S]*?(\r?\n\r?\n|\r?\n?\z))",
 		   RegexOptions.Compiled | RegexOptions.ECMAScript);
 
 		public ReadSrc()
@@ -54,14 +54,14 @@ namespace WaveSim
 		//初始这个方法
 		public ReadSrc(string filePath)
 		{
+			_list.Clear();
 			this._filePath = filePath;
 			Encoding srcEncoding = GetFileEncoding(filePath);
 			StreamReader file = new StreamReader(this._filePath, srcEncoding);
 			string allString = file.ReadToEnd(); //讀檔
 			file.Close();
 
-			// A block is matched only with CRLF line ends and a trailing blank line, so a last
-			// block without one is not read.
+			// A block ends at a blank line or at the end of the file, with CRLF or LF line ends.
 			MatchCollection mc = unit.Matches(allString);
 			foreach (Match match in mc)
 			{
@@ -101,8 +101,7 @@ namespace WaveSim
 		//設定subtitle的reader
 		public void setFilePath(string filePath)
 		{
-			// Cleared first because the dictionary is static. The constructor does not clear it,
-			// so a second construction adds to the entries already there.
+			// Cleared first because the dictionary is static, as the constructor does.
 			_list.Clear();
 			this._filePath = filePath;
 			Encoding srcEncoding = GetFileEncoding(filePath);
