@@ -19,10 +19,13 @@ namespace DemoApp_ScreenSaver
             string str = "";
             try
             {
-                ManagementObjectSearcher query = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_BaseBoard");
-                foreach (ManagementObject mo in query.Get())
+                using (ManagementObjectSearcher query = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_BaseBoard"))
+                using (ManagementObjectCollection boards = query.Get())
                 {
-                    str = mo["SerialNumber"].ToString();
+                    foreach (ManagementObject mo in boards)
+                    {
+                        str = Convert.ToString(mo["SerialNumber"]);
+                    }
                 }
 
             }
@@ -68,14 +71,17 @@ namespace DemoApp_ScreenSaver
         /// </summary>
         public static string GetMacAddress()
         {
-            ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            ManagementObjectCollection moc = mc.GetInstances();
             string macAddress = "";
-            foreach (ManagementObject mo in moc)
+            using (ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration"))
+            using (ManagementObjectCollection moc = mc.GetInstances())
             {
-                if (mo["MacAddress"] != null)
+                foreach (ManagementObject mo in moc)
                 {
-                    macAddress = mo["MacAddress"].ToString();
+                    if (mo["MacAddress"] != null)
+                    {
+                        macAddress = mo["MacAddress"].ToString();
+                    }
+                    mo.Dispose();
                 }
             }
             return macAddress;

@@ -74,10 +74,13 @@ namespace DemoApp_ScreenSaver
             string str = "";
             try
             {
-                ManagementObjectSearcher query = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_BaseBoard");
-                foreach (ManagementObject mo in query.Get())
+                using (ManagementObjectSearcher query = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_BaseBoard"))
+                using (ManagementObjectCollection boards = query.Get())
                 {
-                    str = mo["SerialNumber"].ToString();
+                    foreach (ManagementObject mo in boards)
+                    {
+                        str = Convert.ToString(mo["SerialNumber"]);
+                    }
                 }
 
             }

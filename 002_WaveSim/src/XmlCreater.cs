@@ -76,15 +76,18 @@ namespace WaveSim
 		{
 			// When several adapters report a MAC, the last one in WMI's enumeration order is
 			// returned. Gives "" if none has one.
-			ManagementClass MC = new ManagementClass("Win32_NetworkAdapterConfiguration");
-			ManagementObjectCollection MOC = MC.GetInstances();
 			string returnMacAddress = "";
-			foreach (ManagementObject MO in MOC)
+			using (ManagementClass MC = new ManagementClass("Win32_NetworkAdapterConfiguration"))
+			using (ManagementObjectCollection MOC = MC.GetInstances())
 			{
-				if (MO["MacAddress"] != null)
+				foreach (ManagementObject MO in MOC)
 				{
-					returnMacAddress = MO["MacAddress"].ToString();
-					
+					if (MO["MacAddress"] != null)
+					{
+						returnMacAddress = MO["MacAddress"].ToString();
+						
+					}
+					MO.Dispose();
 				}
 			}
 			return returnMacAddress;
@@ -97,11 +100,14 @@ namespace WaveSim
 			try
 			{
 				// The last baseboard's serial is returned. A ManagementException gives "".
-				ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_BaseBoard");
-				foreach (ManagementObject share in searcher.Get())
+				using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_BaseBoard"))
+				using (ManagementObjectCollection boards = searcher.Get())
 				{
-					mainboard = share["SerialNumber"].ToString();
+					foreach (ManagementObject share in boards)
+					{
+						mainboard = Convert.ToString(share["SerialNumber"]);
 
+					}
 				}
 			}
 			catch (ManagementException ex)

@@ -1,7 +1,8 @@
 // Stand-in for WMI (System.Management) where there is none, as under Mono: it answers the two
 // classes the program queries from this machine. Win32_BaseBoard gives the board serial
 // (/sys/class/dmi/id/board_serial, else /etc/machine-id); Win32_NetworkAdapterConfiguration gives
-// one object per network interface with its MAC address. Any other class throws.
+// one object per network interface with its MAC address. Any other class throws. Dispose has
+// nothing to release.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +18,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         private readonly Dictionary<string, object> _properties;
 
@@ -38,9 +39,13 @@ namespace System.Management
                 return value;
             }
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectCollection : IEnumerable<ManagementObject>
+    public class ManagementObjectCollection : IEnumerable<ManagementObject>, IDisposable
     {
         private readonly List<ManagementObject> _objects;
 
@@ -89,9 +94,13 @@ namespace System.Management
         {
             return GetEnumerator();
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly string _className;
 
@@ -109,9 +118,13 @@ namespace System.Management
         {
             return new ManagementObjectCollection(_className);
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         private readonly string _path;
 
@@ -123,6 +136,10 @@ namespace System.Management
         public ManagementObjectCollection GetInstances()
         {
             return new ManagementObjectCollection(_path);
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
