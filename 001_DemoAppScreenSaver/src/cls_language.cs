@@ -204,7 +204,7 @@ namespace DemoApp_ScreenSaver
                     m_lan_str.FONT_SIZE_SetPasswordString = 18;
                     break;
                 case "040c":
-                    m_lan_str.STRING_AutoWakeUp = "Auto Aufwachen";
+                    m_lan_str.STRING_AutoWakeUp = "Réveil automatique";
                     m_lan_str.STRING_SetSleepTime = "Mise en veille";
                     m_lan_str.STRING_SetSystemTime = "Date / Heure actuelle";
                     m_lan_str.STRING_SetWakeUpTime = "Sortie de veille";
