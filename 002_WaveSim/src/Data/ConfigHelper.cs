@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 namespace WaveSim.Data
 {
@@ -97,8 +98,8 @@ namespace WaveSim.Data
                 }
 
                 double fontSize = double.NaN;
-                // FontSize is parsed with the current culture's number format.
-                if (!double.TryParse(srtNode.Attributes["FontSize"].Value, out fontSize))
+                // FontSize is parsed with the invariant number format; a node without it is skipped.
+                if (!double.TryParse(srtNode.Attributes["FontSize"]?.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out fontSize))
                 {
                     LogWriter<App>.log_info("Read FontSize failed", "read_srt_setting");
                     continue;
