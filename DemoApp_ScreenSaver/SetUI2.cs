@@ -10,12 +10,12 @@ namespace DemoApp_ScreenSaver
         /// Scale factors against a 1366x768 design size, reduced by 0.85. On 1920x1080, sw =
         /// 1920/1366*0.85 ≈ 1.195 and sh = 1080/768*0.85 ≈ 1.195.
         /// </summary>
-        static double sw = ( double )SystemParameters.PrimaryScreenWidth / ( double )1366 * ( double )0.85;
-        static double sh = ( double )SystemParameters.PrimaryScreenHeight / ( double )768 * ( double )0.85;
+        static double sw = SystemParameters.PrimaryScreenWidth / 1366 * 0.85;
+        static double sh = SystemParameters.PrimaryScreenHeight / 768 * 0.85;
         /// <summary>
         /// 1049088 is 1366*768, so fh is the screen area relative to the design area.
         /// </summary>
-        static double fh = ( double )SystemParameters.PrimaryScreenWidth * ( double )SystemParameters.PrimaryScreenHeight / ( double )1049088;
+        static double fh = SystemParameters.PrimaryScreenWidth * SystemParameters.PrimaryScreenHeight / 1049088;
         public SetUI2()
         {
 

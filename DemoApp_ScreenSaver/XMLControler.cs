@@ -197,7 +197,7 @@ namespace DemoApp_ScreenSaver
                 {
                     foreach (XmlNode node in nodeList00)
                     {
-                        node.SelectSingleNode("date").InnerText = System.DateTime.Now.Year + "/" + System.DateTime.Now.Month + "/" + System.DateTime.Now.Day; ;
+                        node.SelectSingleNode("date").InnerText = System.DateTime.Now.Year + "/" + System.DateTime.Now.Month + "/" + System.DateTime.Now.Day;
                         node.SelectSingleNode("time").InnerText = "0";
                         node.SelectSingleNode("upload").InnerText = "false";
                     }

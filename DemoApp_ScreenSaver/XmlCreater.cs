@@ -21,7 +21,7 @@ namespace DemoApp_ScreenSaver
         {
             XmlDocument xmlDocument = new XmlDocument();
             {
-                XmlElement rootElement = xmlDocument.CreateElement("sleep"); ;
+                XmlElement rootElement = xmlDocument.CreateElement("sleep");
                 {
                     XmlElement is_enable_Element = xmlDocument.CreateElement("is_enable");
                     {
@@ -95,7 +95,7 @@ namespace DemoApp_ScreenSaver
         {
             XmlDocument xmlDocument = new XmlDocument();
             {
-                XmlElement rootElement = xmlDocument.CreateElement("UploadSetting"); ;
+                XmlElement rootElement = xmlDocument.CreateElement("UploadSetting");
                 {
                     XmlElement isShowWindowElement = xmlDocument.CreateElement("isShowWindow");
                     {
@@ -152,7 +152,7 @@ namespace DemoApp_ScreenSaver
         {
             XmlDocument xmlDocument = new XmlDocument();
             {
-                XmlElement logElement = xmlDocument.CreateElement("log"); ;
+                XmlElement logElement = xmlDocument.CreateElement("log");
                 {
                     XmlElement model_Element = xmlDocument.CreateElement("model");
                     {
@@ -277,7 +277,7 @@ namespace DemoApp_ScreenSaver
         {
             XmlDocument xmlDocument = new XmlDocument();
             {
-                XmlElement logElement = xmlDocument.CreateElement("log"); ;
+                XmlElement logElement = xmlDocument.CreateElement("log");
                 {
                     XmlElement time_Element = xmlDocument.CreateElement("total_live_day");
                     {
@@ -354,7 +354,7 @@ namespace DemoApp_ScreenSaver
         {
             XmlDocument xmlDocument = new XmlDocument();
             {
-                XmlElement logElement = xmlDocument.CreateElement("Response"); ;
+                XmlElement logElement = xmlDocument.CreateElement("Response");
                 {
                     XmlElement ip_Element = xmlDocument.CreateElement("IP");
                     {

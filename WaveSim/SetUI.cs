@@ -10,13 +10,13 @@ namespace WaveSim
         /// Scale factors are relative to a 1366x768 layout. At 1920x1080, sw ≈ 1.406 and sh ≈
         /// 1.406.
         /// </summary>
-        public static double sw = (double)SystemParameters.PrimaryScreenWidth / 1366;
-        public static double sh = (double)SystemParameters.PrimaryScreenHeight / 768;
+        public static double sw = SystemParameters.PrimaryScreenWidth / 1366;
+        public static double sh = SystemParameters.PrimaryScreenHeight / 768;
         /// <summary>
         /// Divides by 1049088 = 1366 × 768, which gives an area ratio. At 1920x1080 this is ≈
         /// 1.977.
         /// </summary>
-        static double fh = (double)SystemParameters.PrimaryScreenWidth * (double)SystemParameters.PrimaryScreenHeight / 1049088.0;
+        static double fh = SystemParameters.PrimaryScreenWidth * SystemParameters.PrimaryScreenHeight / 1049088.0;
         #endregion
         #region static function
         public static void setUIElement(TextBlock ui)
