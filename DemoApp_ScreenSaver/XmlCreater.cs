@@ -273,7 +273,7 @@ namespace DemoApp_ScreenSaver
         /// decides the file's shape. This layout has no day_N slots for the XMLControler methods to
         /// find.
         /// </summary>
-        public static void CreateLogXml2222()
+        public static void CreateLiveTimeLogXml()
         {
             XmlDocument xmlDocument = new XmlDocument();
             {

@@ -239,7 +239,7 @@ namespace WaveSim
 		/************************************************
 		 *              紀錄機台歷史紀錄資訊的XML 2             *
 		 ***********************************************/
-		public static void CreateLogXml22()
+		public static void CreateLiveTimeLogXml()
 		{
 			// A different layout saved under the same log.xml name, so it replaces any file
 			// written by CreateLogXml.
