@@ -279,13 +279,13 @@ namespace DemoApp_ScreenSaver
             {
                 XmlElement logElement = xmlDocument.CreateElement("log");
                 {
-                    XmlElement time_Element = xmlDocument.CreateElement("total_live_day");
+                    XmlElement total_live_day_Element = xmlDocument.CreateElement("total_live_day");
                     {
                         XmlElement valueElement = xmlDocument.CreateElement("value");
                         valueElement.InnerText = "1";
-                        time_Element.AppendChild(valueElement);
+                        total_live_day_Element.AppendChild(valueElement);
                     }
-                    logElement.AppendChild(time_Element);
+                    logElement.AppendChild(total_live_day_Element);
                 }
                 {
                     XmlElement hour_Element = xmlDocument.CreateElement("today_live_hour");
@@ -365,49 +365,49 @@ namespace DemoApp_ScreenSaver
                     logElement.AppendChild(ip_Element);
                 }
                 {
-                    XmlElement time_Element = xmlDocument.CreateElement("CountryName");
+                    XmlElement countryNameElement = xmlDocument.CreateElement("CountryName");
                     {
                         XmlElement valueElement = xmlDocument.CreateElement("value");
                         valueElement.InnerText = countryName;
-                        time_Element.AppendChild(valueElement);
+                        countryNameElement.AppendChild(valueElement);
                     }
-                    logElement.AppendChild(time_Element);
+                    logElement.AppendChild(countryNameElement);
                 }
                 {
-                    XmlElement time_Element = xmlDocument.CreateElement("CountryCode");
+                    XmlElement countryCodeElement = xmlDocument.CreateElement("CountryCode");
                     {
                         XmlElement valueElement = xmlDocument.CreateElement("value");
                         valueElement.InnerText = countryCode;
-                        time_Element.AppendChild(valueElement);
+                        countryCodeElement.AppendChild(valueElement);
                     }
-                    logElement.AppendChild(time_Element);
+                    logElement.AppendChild(countryCodeElement);
                 }
                 {
-                    XmlElement time_Element = xmlDocument.CreateElement("City");
+                    XmlElement cityElement = xmlDocument.CreateElement("City");
                     {
                         XmlElement valueElement = xmlDocument.CreateElement("value");
                         valueElement.InnerText = city;
-                        time_Element.AppendChild(valueElement);
+                        cityElement.AppendChild(valueElement);
                     }
-                    logElement.AppendChild(time_Element);
+                    logElement.AppendChild(cityElement);
                 }
                 {
-                    XmlElement time_Element = xmlDocument.CreateElement("Latitude");
+                    XmlElement latitudeElement = xmlDocument.CreateElement("Latitude");
                     {
                         XmlElement valueElement = xmlDocument.CreateElement("value");
                         valueElement.InnerText = Latitude;
-                        time_Element.AppendChild(valueElement);
+                        latitudeElement.AppendChild(valueElement);
                     }
-                    logElement.AppendChild(time_Element);
+                    logElement.AppendChild(latitudeElement);
                 }
                 {
-                    XmlElement time_Element = xmlDocument.CreateElement("Longitude");
+                    XmlElement longitudeElement = xmlDocument.CreateElement("Longitude");
                     {
                         XmlElement valueElement = xmlDocument.CreateElement("value");
                         valueElement.InnerText = Longitude;
-                        time_Element.AppendChild(valueElement);
+                        longitudeElement.AppendChild(valueElement);
                     }
-                    logElement.AppendChild(time_Element);
+                    logElement.AppendChild(longitudeElement);
                 }
                 xmlDocument.AppendChild(logElement);
             }

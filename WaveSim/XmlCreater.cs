@@ -249,25 +249,25 @@ namespace WaveSim
 			XmlElement element_log = TheXmlDoc.CreateElement("log");
 
 			//element_log -- total live days
-			XmlElement first = TheXmlDoc.CreateElement("total_live_day");
-			XmlElement first_value = TheXmlDoc.CreateElement("value");
-			first_value.InnerText = "1";
-			first.AppendChild(first_value);
-			element_log.AppendChild(first);
+			XmlElement total_live_day = TheXmlDoc.CreateElement("total_live_day");
+			XmlElement total_live_day_value = TheXmlDoc.CreateElement("value");
+			total_live_day_value.InnerText = "1";
+			total_live_day.AppendChild(total_live_day_value);
+			element_log.AppendChild(total_live_day);
 
 			//element_log -- today live hours
-			XmlElement last = TheXmlDoc.CreateElement("today_live_hour");
-			XmlElement last_value = TheXmlDoc.CreateElement("value");
-			last_value.InnerText = "0";
-			last.AppendChild(last_value);
-			element_log.AppendChild(last);
+			XmlElement today_live_hour = TheXmlDoc.CreateElement("today_live_hour");
+			XmlElement today_live_hour_value = TheXmlDoc.CreateElement("value");
+			today_live_hour_value.InnerText = "0";
+			today_live_hour.AppendChild(today_live_hour_value);
+			element_log.AppendChild(today_live_hour);
 
 			//element_log -- total hours
-			XmlElement release = TheXmlDoc.CreateElement("total_hour");
-			XmlElement release_value = TheXmlDoc.CreateElement("value");
-			release_value.InnerText = "0";
-			release.AppendChild(release_value);
-			element_log.AppendChild(release);
+			XmlElement total_hour = TheXmlDoc.CreateElement("total_hour");
+			XmlElement total_hour_value = TheXmlDoc.CreateElement("value");
+			total_hour_value.InnerText = "0";
+			total_hour.AppendChild(total_hour_value);
+			element_log.AppendChild(total_hour);
 
 			//element_log -- first day
 			XmlElement startDate = TheXmlDoc.CreateElement("first_live_date");
