@@ -39,10 +39,10 @@ namespace DemoApp_ScreenSaver
             ui.Width = ui.Width * sw;
             ui.Margin = new Thickness( ui.Margin.Left * sw, ui.Margin.Top * sh, ui.Margin.Right * sw, ui.Margin.Bottom * sh );
 
-            Control frameworkElement = ui as Control;
-            if ( frameworkElement != null )
+            Control control = ui as Control;
+            if ( control != null )
             {
-                frameworkElement.FontSize = frameworkElement.FontSize * sw;
+                control.FontSize = control.FontSize * sw;
             }
 
         }

@@ -101,15 +101,15 @@ namespace DemoApp_ScreenSaver
             string[] s_upload = new string[90];
 
             //先跳到程式第二天,引數做準備
-            XmlDocument xmlDocument1 = new XmlDocument();
-            xmlDocument1.XmlResolver = null;
-            xmlDocument1.Load(XmlName);
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.XmlResolver = null;
+            xmlDocument.Load(XmlName);
             string todayDate = "";
             // Must run in ascending order. Slot i saves its old values at index i-1 before being
             // overwritten, and slot i+1 then reads them.
             for (int i = 1; i <= 90; i++)
             {
-                XmlNodeList nodeList = xmlDocument1.SelectNodes("//day_" + i);
+                XmlNodeList nodeList = xmlDocument.SelectNodes("//day_" + i);
                 if (nodeList != null)
                 {
                     try
@@ -118,11 +118,11 @@ namespace DemoApp_ScreenSaver
                         {
                             if (i == 1)
                             {
-                                DateTime dt4 = System.DateTime.Parse(node.SelectSingleNode("date").InnerText);
+                                DateTime oldDate = System.DateTime.Parse(node.SelectSingleNode("date").InnerText);
                                 // The new date uses the current culture's short date pattern,
                                 // which may differ from the year/month/day text CreateLogXml
                                 // writes. If the old date does not parse, day_1 is left as it was.
-                                todayDate = dt4.AddDays(1).ToShortDateString();
+                                todayDate = oldDate.AddDays(1).ToShortDateString();
                             }
 
                             s_date[i - 1] = node.SelectSingleNode("date").InnerText;
@@ -150,7 +150,7 @@ namespace DemoApp_ScreenSaver
                 }
             }
 
-            xmlDocument1.Save(XmlName);
+            xmlDocument.Save(XmlName);
         }
 
         //--------------UpdateXMLForTest--------------
@@ -165,12 +165,12 @@ namespace DemoApp_ScreenSaver
             string[] s_upload = new string[90];
 
 
-            XmlDocument xmlDocument1 = new XmlDocument();
-            xmlDocument1.XmlResolver = null;
-            xmlDocument1.Load(XmlName);
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.XmlResolver = null;
+            xmlDocument.Load(XmlName);
             for (int i = 1; i <= 90; i++)
             {
-                XmlNodeList nodeList = xmlDocument1.SelectNodes("//day_" + i);
+                XmlNodeList nodeList = xmlDocument.SelectNodes("//day_" + i);
                 if (nodeList != null)
                 {
                     try
@@ -190,12 +190,12 @@ namespace DemoApp_ScreenSaver
             }
 
             //--launch first day
-            XmlNodeList nodeList00 = xmlDocument1.SelectNodes("//day_" + 1);
-            if (nodeList00 != null)
+            XmlNodeList firstDayNodeList = xmlDocument.SelectNodes("//day_" + 1);
+            if (firstDayNodeList != null)
             {
                 try
                 {
-                    foreach (XmlNode node in nodeList00)
+                    foreach (XmlNode node in firstDayNodeList)
                     {
                         node.SelectSingleNode("date").InnerText = System.DateTime.Now.Year + "/" + System.DateTime.Now.Month + "/" + System.DateTime.Now.Day;
                         node.SelectSingleNode("time").InnerText = "0";
@@ -211,7 +211,7 @@ namespace DemoApp_ScreenSaver
             //---launch----second to last day
             for (int j = 2; j <= 90; j++)
             {
-                XmlNodeList nodeList = xmlDocument1.SelectNodes("//day_" + j);
+                XmlNodeList nodeList = xmlDocument.SelectNodes("//day_" + j);
                 if (nodeList != null)
                 {
                     try
@@ -231,7 +231,7 @@ namespace DemoApp_ScreenSaver
             }
 
 
-            xmlDocument1.Save(XmlName);
+            xmlDocument.Save(XmlName);
         }
         #endregion
 
@@ -395,12 +395,12 @@ namespace DemoApp_ScreenSaver
         /// </summary>
         public static void updateLogSN_Model(string XmlName)
         {
-            XmlDocument xmlDocument1 = new XmlDocument();
-            xmlDocument1.XmlResolver = null;
-            xmlDocument1.Load(XmlName);
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.XmlResolver = null;
+            xmlDocument.Load(XmlName);
 
             #region -- For Model  --
-            XmlNodeList nodeList = xmlDocument1.SelectNodes("//model");
+            XmlNodeList nodeList = xmlDocument.SelectNodes("//model");
             if (nodeList != null)
             {
                 foreach (XmlNode node in nodeList)
@@ -411,16 +411,16 @@ namespace DemoApp_ScreenSaver
             #endregion
 
             #region -- For SN --
-            XmlNodeList nodeList0 = xmlDocument1.SelectNodes("//sn");
-            if (nodeList0 != null)
+            XmlNodeList snNodeList = xmlDocument.SelectNodes("//sn");
+            if (snNodeList != null)
             {
-                foreach (XmlNode node in nodeList0)
+                foreach (XmlNode node in snNodeList)
                 {
                     node.SelectSingleNode("value").InnerText = GetSNCode();
                 }
             }
             #endregion
-            xmlDocument1.Save(XmlName);
+            xmlDocument.Save(XmlName);
         }
         #endregion
 
@@ -432,13 +432,13 @@ namespace DemoApp_ScreenSaver
         /// </summary>
         public static void updateLogXMLDays(string XmlName,int days)
         {
-            XmlDocument xmlDocument1 = new XmlDocument();
-            xmlDocument1.XmlResolver = null;
-            xmlDocument1.Load(XmlName);
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.XmlResolver = null;
+            xmlDocument.Load(XmlName);
 
             for (int i = 1; i <= 90; i++)
             {
-                XmlNodeList nodeList = xmlDocument1.SelectNodes("//day_" + i);
+                XmlNodeList nodeList = xmlDocument.SelectNodes("//day_" + i);
                 if (nodeList != null)
                 {
                     try
@@ -458,7 +458,7 @@ namespace DemoApp_ScreenSaver
                 }
             }
 
-            xmlDocument1.Save(XmlName);
+            xmlDocument.Save(XmlName);
         }
         #endregion
     }

@@ -450,13 +450,13 @@ namespace DemoApp_ScreenSaver
         {
             try
             {
-                string str = MainWindow.LogPath + "\\apptime.xml";
-                if (System.IO.File.Exists(str))
+                string path = MainWindow.LogPath + "\\apptime.xml";
+                if (System.IO.File.Exists(path))
                 {
                     XmlDocument xmlDocument = new XmlDocument();
                     // With no resolver, Load does not fetch external DTDs or entities.
                     xmlDocument.XmlResolver = null;
-                    xmlDocument.Load(str);
+                    xmlDocument.Load(path);
 
                     XmlNode appnode = xmlDocument.SelectSingleNode("/apptime/Apps");
                     XmlNode root = appnode.SelectSingleNode(nodenames);
@@ -485,21 +485,21 @@ namespace DemoApp_ScreenSaver
         {
             try
             {
-                string str = MainWindow.LogPath + "\\apptime.xml";
-                if (System.IO.File.Exists(str))
+                string path = MainWindow.LogPath + "\\apptime.xml";
+                if (System.IO.File.Exists(path))
                 {
                     XmlDocument xmlDocument = new XmlDocument();
                     xmlDocument.XmlResolver = null;
-                    xmlDocument.Load(str);
+                    xmlDocument.Load(path);
 
                     XmlNode appnode = xmlDocument.SelectSingleNode("/apptime/Apps");
                     XmlNode root = appnode.SelectSingleNode(nodenames);
 
                     if (root == null)
                     {
-                        XmlElement y = xmlDocument.CreateElement(nodenames);
-                        y.InnerText = nodevalues;
-                        appnode.AppendChild(y);
+                        XmlElement appElement = xmlDocument.CreateElement(nodenames);
+                        appElement.InnerText = nodevalues;
+                        appnode.AppendChild(appElement);
 
                     }
                     else
@@ -507,7 +507,7 @@ namespace DemoApp_ScreenSaver
                         root.InnerText = nodevalues;
                     }
 
-                    xmlDocument.Save(str);
+                    xmlDocument.Save(path);
 
                     return true;
 
@@ -526,16 +526,16 @@ namespace DemoApp_ScreenSaver
         {
             try
             {
-                string str = MainWindow.LogPath + "\\apptime.xml";
-                if (System.IO.File.Exists(str))
+                string path = MainWindow.LogPath + "\\apptime.xml";
+                if (System.IO.File.Exists(path))
                 {
                     XmlDocument xmlDocument = new XmlDocument();
                     xmlDocument.XmlResolver = null;
-                    xmlDocument.Load(str);
+                    xmlDocument.Load(path);
 
                     XmlNode appnode = xmlDocument.SelectSingleNode("/apptime/Apps");
-                    string[] count01 = new string[appnode.ChildNodes.Count];
-                    double[] count02 = new double[appnode.ChildNodes.Count];
+                    string[] appNames = new string[appnode.ChildNodes.Count];
+                    double[] appTimes = new double[appnode.ChildNodes.Count];
                     #region
 
                     int titleCount = 0;
@@ -543,8 +543,8 @@ namespace DemoApp_ScreenSaver
                     // child throws, and the sort is abandoned.
                     foreach (XmlElement title in appnode)
                     {
-                        count01[titleCount] = title.Name;
-                        count02[titleCount] = Convert.ToDouble(title.InnerText);
+                        appNames[titleCount] = title.Name;
+                        appTimes[titleCount] = Convert.ToDouble(title.InnerText);
 
                         titleCount = titleCount + 1;
                     }
@@ -552,19 +552,19 @@ namespace DemoApp_ScreenSaver
                     #region ---count after sorting
                     // Bubble sort over parallel arrays, so names and values must be swapped
                     // together. The strict < keeps equal values in their original order.
-                    for (int j = 0; j < count01.Length; j++)
+                    for (int j = 0; j < appNames.Length; j++)
                     {
-                        for (int k = 0; k < count01.Length - 1; k++)
+                        for (int k = 0; k < appNames.Length - 1; k++)
                         {
-                            if (count02[k] < count02[k + 1])
+                            if (appTimes[k] < appTimes[k + 1])
                             {
-                                string swap01 = count01[k];
-                                count01[k] = count01[k + 1];
-                                count01[k + 1] = swap01;
+                                string swapName = appNames[k];
+                                appNames[k] = appNames[k + 1];
+                                appNames[k + 1] = swapName;
 
-                                double swap02 = count02[k];
-                                count02[k] = count02[k + 1];
-                                count02[k + 1] = swap02;
+                                double swapTime = appTimes[k];
+                                appTimes[k] = appTimes[k + 1];
+                                appTimes[k + 1] = swapTime;
                             }
                         }
                     }
@@ -576,17 +576,17 @@ namespace DemoApp_ScreenSaver
                     // Apps do not linger.
                     sortnode.RemoveAll();
 
-                    for (int j = 0; j < count01.Length; j++)
+                    for (int j = 0; j < appNames.Length; j++)
                     {
-                        XmlElement root2 = xmlDocument.CreateElement(count01[j]);
+                        XmlElement sortElement = xmlDocument.CreateElement(appNames[j]);
                         // The double is written back with current-culture formatting, so 1.5 may
                         // become 1,5 on some systems.
-                        root2.InnerText = count02[j] + "";
-                        sortnode.AppendChild(root2);
+                        sortElement.InnerText = appTimes[j] + "";
+                        sortnode.AppendChild(sortElement);
                     }
 
                     #endregion
-                    xmlDocument.Save(str);
+                    xmlDocument.Save(path);
 
                 }
 
@@ -607,12 +607,12 @@ namespace DemoApp_ScreenSaver
         {
             try
             {
-                string str = MainWindow.LogPath + "\\apptime.xml";
-                if (System.IO.File.Exists(str))
+                string path = MainWindow.LogPath + "\\apptime.xml";
+                if (System.IO.File.Exists(path))
                 {
                     XmlDocument xmlDocument = new XmlDocument();
                     xmlDocument.XmlResolver = null;
-                    xmlDocument.Load(str);
+                    xmlDocument.Load(path);
 
                     XmlNode sortnode = xmlDocument.SelectSingleNode("/apptime/Sort");
                     string[,] titles = new string[sortnode.ChildNodes.Count, 2];
@@ -627,17 +627,17 @@ namespace DemoApp_ScreenSaver
                         }
                     }
 
-                    int titleCount0 = 0;
+                    int titleCount = 0;
 
                     foreach (XmlElement title in sortnode)
                     {
                         // A number of zero or less leaves every row empty.
-                        if (titleCount0 >= number)
+                        if (titleCount >= number)
                             break;
 
-                        titles[titleCount0, 0] = title.Name;
-                        titles[titleCount0, 1] = title.InnerText;
-                        titleCount0 = titleCount0 + 1;
+                        titles[titleCount, 0] = title.Name;
+                        titles[titleCount, 1] = title.InnerText;
+                        titleCount = titleCount + 1;
 
                     }
                     #endregion
