@@ -32,11 +32,11 @@ namespace WaveSim
 			//检查还是否符合
 			public bool Between(TimeSpan wantCheck)
 			{
-				int f1 = TimeSpan.Compare(this._startTime.TimeOfDay, wantCheck);
-				int f2 = TimeSpan.Compare(this._endTime.TimeOfDay, wantCheck);
+				int startCompare = TimeSpan.Compare(this._startTime.TimeOfDay, wantCheck);
+				int endCompare = TimeSpan.Compare(this._endTime.TimeOfDay, wantCheck);
 				// Start is inclusive, end exclusive. Example: a block from 00:00:01,000 to
 				// 00:00:02,000 covers 1.000 s but not 2.000 s.
-				bool f3 = (f1 == -1 || f1 == 0) && f2 == 1;
+				bool f3 = (startCompare == -1 || startCompare == 0) && endCompare == 1;
 				return f3;
 			}
 

@@ -57,7 +57,7 @@ namespace WaveSim
         /// </summary>
         public static String get_reg_ScreenSaverTimeOut()
         {
-            int to = 0x0000D348;
+            int defaultKeyValue = 0x0000D348;
             String ret = "";
             string rs_key = @"Control Panel\Desktop";
             Microsoft.Win32.RegistryKey rsKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(rs_key);
@@ -68,7 +68,7 @@ namespace WaveSim
 
             try
             {
-                ret = rsKey.GetValue("ScreenSaveTimeOut", to).ToString();
+                ret = rsKey.GetValue("ScreenSaveTimeOut", defaultKeyValue).ToString();
             }
             catch
             {

@@ -65,20 +65,20 @@ namespace WaveSim
 				}
 
 				//get time
-				XmlNodeList nodeList2;
+				XmlNodeList dayNodeList;
 				// Slots are written in order, day_1 first. A slot whose date is "null" (how
 				// CreateLogXml fills unused days) or empty gives no row. Example row:
 				// "SN,MAC,model,windows,2024/5/3,120".
 				for (int i = 1; i <= 90; i++)
 				{
-					nodeList2 = XDoc.SelectNodes("//day_" + i);
-					if (nodeList2 != null)
+					dayNodeList = XDoc.SelectNodes("//day_" + i);
+					if (dayNodeList != null)
 					{
 						// An exception here drops the rest of this day's node list only; the
 						// remaining days are still exported.
 						try
 						{
-							foreach (XmlNode node in nodeList2)
+							foreach (XmlNode node in dayNodeList)
 							{
 								if (!node.SelectSingleNode("date").InnerText.Equals("null") &&
 									!node.SelectSingleNode("date").InnerText.Equals(""))
@@ -233,12 +233,12 @@ namespace WaveSim
 			}
 			
 			//set today in day_1
-			XmlNodeList nodeList1 = myXmlDoc.SelectNodes("//day_" + 1);
-			if (nodeList1 != null)
+			XmlNodeList firstDayNodeList = myXmlDoc.SelectNodes("//day_" + 1);
+			if (firstDayNodeList != null)
 			{
 				try
 				{
-					foreach (XmlNode node in nodeList1)
+					foreach (XmlNode node in firstDayNodeList)
 					{
 						// Today's date in the same unpadded Y/M/D form CreateLogXml uses.
 						node.SelectSingleNode("date").InnerText = DateTime.Now.Year + "/" +

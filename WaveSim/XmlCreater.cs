@@ -103,9 +103,9 @@ namespace WaveSim
 				using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_BaseBoard"))
 				using (ManagementObjectCollection boards = searcher.Get())
 				{
-					foreach (ManagementObject share in boards)
+					foreach (ManagementObject board in boards)
 					{
-						mainboard = Convert.ToString(share["SerialNumber"]);
+						mainboard = Convert.ToString(board["SerialNumber"]);
 
 					}
 				}
@@ -480,14 +480,14 @@ namespace WaveSim
                               {
 		                          if(values[b]<values[b+1])
                                   {
-		                              string tmps;
-		                              tmps=names[b];
+		                              string tmpName;
+		                              tmpName=names[b];
 		                              names[b]=names[b+1];
-		                              names[b+1]=tmps;
-		                              double tmpi;
-		                              tmpi=values[b];
+		                              names[b+1]=tmpName;
+		                              double tmpValue;
+		                              tmpValue=values[b];
 		                              values[b]=values[b+1];
-		                              values[b+1]=tmpi;
+		                              values[b+1]=tmpValue;
 		                          }
 		                      }
 		                  }
@@ -525,12 +525,12 @@ namespace WaveSim
 					// The array has one row per Sort child, but only the first number rows are
 					// filled; the rest stay "". Returns null if the file is missing or reading
 					// fails.
-					string[,] anothers = new string[nodes.ChildNodes.Count, 2];
-					for (int i = 0; i < anothers.GetLength(0); i++)
+					string[,] titles = new string[nodes.ChildNodes.Count, 2];
+					for (int i = 0; i < titles.GetLength(0); i++)
 					{
-						for (int j = 0; j < anothers.GetLength(1); j++)
+						for (int j = 0; j < titles.GetLength(1); j++)
 						{
-							anothers[i, j] = "";
+							titles[i, j] = "";
 						}
 					}
 					int a = 0;
@@ -540,11 +540,11 @@ namespace WaveSim
 						{
 							break;
 						}
-						anothers[a, 0] = xe.Name;
-						anothers[a, 1] = xe.InnerText;
+						titles[a, 0] = xe.Name;
+						titles[a, 1] = xe.InnerText;
 						a++;
 					}
-					return anothers;
+					return titles;
 				}
 			}
 			catch

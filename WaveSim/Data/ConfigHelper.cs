@@ -82,15 +82,15 @@ namespace WaveSim.Data
             bool ok = false;
             config = new SRTConfig();
 
-            string l = string.Empty;
+            string lang = string.Empty;
             foreach (XmlNode srtNode in displaySettingNodeList)
             {
-                l = string.Empty;
+                lang = string.Empty;
                 try
                 {
                     // A node without a Lang attribute throws here and is skipped without logging.
                     // Keys are lower-cased, so "EN" and "en" map to the same entry.
-                    l = srtNode.Attributes["Lang"].Value.ToLower();
+                    lang = srtNode.Attributes["Lang"].Value.ToLower();
                 }
                 catch
                 {
@@ -108,7 +108,7 @@ namespace WaveSim.Data
                 {
                     // A repeated language key makes Add throw, and the caller's catch then fails
                     // the whole read.
-                    config.Add(l, new SRTConfigElement() { FontSize = fontSize });
+                    config.Add(lang, new SRTConfigElement() { FontSize = fontSize });
                 }
             }
             // True only if at least one DisplaySetting node produced an entry.
