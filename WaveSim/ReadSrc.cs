@@ -36,8 +36,7 @@ namespace WaveSim
 				int endCompare = TimeSpan.Compare(this._endTime.TimeOfDay, wantCheck);
 				// Start is inclusive, end exclusive. Example: a block from 00:00:01,000 to
 				// 00:00:02,000 covers 1.000 s but not 2.000 s.
-				bool f3 = (startCompare == -1 || startCompare == 0) && endCompare == 1;
-				return f3;
+				return (startCompare == -1 || startCompare == 0) && endCompare == 1;
 			}
 
 		}
@@ -145,8 +144,7 @@ namespace WaveSim
 		public Encoding GetFileEncoding(String srcFile)
 		{
 			// Always the system default code page, whatever the file holds.
-			Encoding r = Encoding.Default;
-			return r;
+			return Encoding.Default;
 		}
 
 

@@ -17,7 +17,6 @@ namespace WaveSim
         /// </summary>
         public static bool set_SSName_registry(String value)
         {
-            bool ret = false;
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
             string rs_key = @"Control Panel\Desktop";
             Microsoft.Win32.RegistryKey rsKey = key.OpenSubKey(rs_key, true);
@@ -28,13 +27,11 @@ namespace WaveSim
 
             rsKey.SetValue("SCRNSAVE.EXE", value, Microsoft.Win32.RegistryValueKind.String);
             rsKey.Close();
-            ret = true;
-            return ret;
+            return true;
         }
 
         public static bool set_reg_ScreenSaverTimeOut(int value)
         {
-            bool ret = false;
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
             string rs_key = @"Control Panel\Desktop";
             Microsoft.Win32.RegistryKey rsKey = key.OpenSubKey(rs_key, true);
@@ -47,8 +44,7 @@ namespace WaveSim
             // Windows reads ScreenSaveTimeOut as a string of seconds.
             rsKey.SetValue("ScreenSaveTimeOut", value, Microsoft.Win32.RegistryValueKind.String);
             rsKey.Close();
-            ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -79,7 +75,6 @@ namespace WaveSim
 
         public static bool set_reg_ScreenSaverActive(int value)
         {
-            bool ret = false;
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
             string rs_key = @"Control Panel\Desktop";
             Microsoft.Win32.RegistryKey rsKey = key.OpenSubKey(rs_key, true);
@@ -92,13 +87,11 @@ namespace WaveSim
             // inactive.
             rsKey.SetValue("ScreenSaveActive", value, Microsoft.Win32.RegistryValueKind.String);
             rsKey.Close();
-            ret = true;
-            return ret;
+            return true;
         }
 
         public static bool set_enableUpload(int value)
         {
-            bool ret = false;
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
             string rs_key = @"SOFTWARE\BRIVERIA\ScreenSaver";
             Microsoft.Win32.RegistryKey rsKey = key.OpenSubKey(rs_key, true);
@@ -108,8 +101,7 @@ namespace WaveSim
             }
             rsKey.SetValue("enableUpload", value, Microsoft.Win32.RegistryValueKind.DWord);
             rsKey.Close();
-            ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -140,7 +132,6 @@ namespace WaveSim
 
         public static bool set_ScreenSaver_state(int value)
         {
-            bool ret = false;
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
             string rs_key = @"SOFTWARE\BRIVERIA\ScreenSaver";
             Microsoft.Win32.RegistryKey rsKey = key.OpenSubKey(rs_key, true);
@@ -150,8 +141,7 @@ namespace WaveSim
             }
             rsKey.SetValue("ScreenSaver", value, Microsoft.Win32.RegistryValueKind.DWord);
             rsKey.Close();
-            ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -160,7 +150,6 @@ namespace WaveSim
         /// </summary>
         public static bool set_ControlPanel(int value)
         {
-            bool ret = false;
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
             string rs_key = @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer";
             Microsoft.Win32.RegistryKey rsKey = key.OpenSubKey(rs_key, true);
@@ -170,8 +159,7 @@ namespace WaveSim
             }
             rsKey.SetValue("NoControlPanel", value, Microsoft.Win32.RegistryValueKind.DWord);
             rsKey.Close();
-            ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -276,7 +264,6 @@ namespace WaveSim
 
         public static bool set_scrVideoPath_registry(String value)
         {
-            bool ret = false;
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
             string scrVideoPath_key = @"SOFTWARE\BRIVERIA\ScreenSaver";
             Microsoft.Win32.RegistryKey scrVideoPathKey = key.OpenSubKey(scrVideoPath_key, true);
@@ -287,8 +274,7 @@ namespace WaveSim
 
             scrVideoPathKey.SetValue("ScreenSaverVideoPath", value, Microsoft.Win32.RegistryValueKind.String);
             scrVideoPathKey.Close();
-            ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -298,7 +284,6 @@ namespace WaveSim
         /// </summary>
         public static bool set_scrVideoPath_registry(String number, String value)
         {
-            bool ret = false;
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
             string scrVideoPath_key = @"SOFTWARE\BRIVERIA\ScreenSaver";
             Microsoft.Win32.RegistryKey scrVideoPathKey = key.OpenSubKey(scrVideoPath_key, true);
@@ -309,8 +294,7 @@ namespace WaveSim
 
             scrVideoPathKey.SetValue("ScreenSaverVideoPath"+number, value, Microsoft.Win32.RegistryValueKind.String);
             scrVideoPathKey.Close();
-            ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -319,7 +303,6 @@ namespace WaveSim
         /// </summary>
         public static bool set_scrVideoNumber_registry(String value)
         {
-            bool ret = false;
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
             string scrVideoPath_key = @"SOFTWARE\BRIVERIA\ScreenSaver";
             Microsoft.Win32.RegistryKey scrVideoPathKey = key.OpenSubKey(scrVideoPath_key, true);
@@ -330,8 +313,7 @@ namespace WaveSim
 
             scrVideoPathKey.SetValue("ScreenSaverVideoNumber", value, Microsoft.Win32.RegistryValueKind.String);
             scrVideoPathKey.Close();
-            ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>

@@ -25,8 +25,7 @@ namespace WaveSim
 			{
 				foreach (XmlNode node in nodeList)
 				{
-					string loadModel = node.SelectSingleNode("value").InnerText;
-					return loadModel;
+					return node.SelectSingleNode("value").InnerText;
 				}
 			}
 			else
