@@ -459,12 +459,12 @@ namespace DemoApp_ScreenSaver
                     xmlDocument.Load(path);
 
                     XmlNode appnode = xmlDocument.SelectSingleNode("/apptime/Apps");
-                    XmlNode root = appnode.SelectSingleNode(nodenames);
+                    XmlNode node = appnode.SelectSingleNode(nodenames);
 
-                    if (root == null)
+                    if (node == null)
                         return "0";
                     else
-                        return root.InnerText;
+                        return node.InnerText;
                     
                 }
                 else
@@ -493,9 +493,9 @@ namespace DemoApp_ScreenSaver
                     xmlDocument.Load(path);
 
                     XmlNode appnode = xmlDocument.SelectSingleNode("/apptime/Apps");
-                    XmlNode root = appnode.SelectSingleNode(nodenames);
+                    XmlNode node = appnode.SelectSingleNode(nodenames);
 
-                    if (root == null)
+                    if (node == null)
                     {
                         XmlElement appElement = xmlDocument.CreateElement(nodenames);
                         appElement.InnerText = nodevalues;
@@ -504,7 +504,7 @@ namespace DemoApp_ScreenSaver
                     }
                     else
                     {
-                        root.InnerText = nodevalues;
+                        node.InnerText = nodevalues;
                     }
 
                     xmlDocument.Save(path);

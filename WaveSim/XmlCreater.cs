@@ -393,14 +393,14 @@ namespace WaveSim
 					XDoc.Load(path);
 
 					XmlNode root = XDoc.SelectSingleNode("/apptime/Apps");
-					XmlNode nodes = root.SelectSingleNode(nodenames);
-					if (nodes == null)
+					XmlNode node = root.SelectSingleNode(nodenames);
+					if (node == null)
 					{
 						return "0";
 					}
 					else
 					{
-						return nodes.InnerText;
+						return node.InnerText;
 					}
 				}
 			}
@@ -425,8 +425,8 @@ namespace WaveSim
 					XDoc.Load(path);
 
 					XmlNode root = XDoc.SelectSingleNode("/apptime/Apps");
-					XmlNode nodes = root.SelectSingleNode(nodenames);
-					if (nodes == null)
+					XmlNode node = root.SelectSingleNode(nodenames);
+					if (node == null)
 					{
 						XmlElement nodename = XDoc.CreateElement(nodenames);
 						nodename.InnerText = nodevalues;
@@ -434,7 +434,7 @@ namespace WaveSim
 					}
 					else
 					{
-						nodes.InnerText = nodevalues;
+						node.InnerText = nodevalues;
 					}
 
 					XDoc.Save(path);
@@ -520,12 +520,12 @@ namespace WaveSim
 				{
 					XmlDocument XDoc = new XmlDocument();
 					XDoc.Load(path);
-					XmlNode nodes = XDoc.SelectSingleNode("/apptime/Sort");
+					XmlNode sortNode = XDoc.SelectSingleNode("/apptime/Sort");
 
 					// The array has one row per Sort child, but only the first number rows are
 					// filled; the rest stay "". Returns null if the file is missing or reading
 					// fails.
-					string[,] titles = new string[nodes.ChildNodes.Count, 2];
+					string[,] titles = new string[sortNode.ChildNodes.Count, 2];
 					for (int i = 0; i < titles.GetLength(0); i++)
 					{
 						for (int j = 0; j < titles.GetLength(1); j++)
@@ -534,7 +534,7 @@ namespace WaveSim
 						}
 					}
 					int a = 0;
-					foreach (XmlElement xe in nodes)
+					foreach (XmlElement xe in sortNode)
 					{
 						if (a >= number)
 						{
